@@ -15,8 +15,8 @@ for (string line; (line = Console.ReadLine()) != null;) Console.WriteLine(Scene.
 public static class Scene
 {
     public static MonoBehaviour Script;
-    public static string[] Names = "Apple Banana Bread Milk Eggs Cheese Rice Juice Cake Candy Tomato Carrot Potato Onion Fish Chicken Cookies Soap Tea Honey".Split(' ');
-    public static int[] Prices = { 2, 1, 3, 2, 4, 5, 6, 3, 8, 1, 2, 1, 2, 1, 7, 9, 4, 3, 5, 6 };
+    static string[] Names = "Apple Banana Bread Milk Eggs Cheese Rice Juice Cake Candy Tomato Carrot Potato Onion Fish Chicken Cookies Soap Tea Honey".Split(' ');
+    static int[] Prices = { 2, 1, 3, 2, 4, 5, 6, 3, 8, 1, 2, 1, 2, 1, 7, 9, 4, 3, 5, 6 };
 
     public static CashRegistry Till()
     {
@@ -99,7 +99,7 @@ public static class Scene
         string[] w = line.Trim().Split(' ');
         switch (w[0])
         {
-            case "type": GameObject.FindObjectOfType<InputField>()?.text = line.Trim().Substring(4).Trim(); break;
+            case "type": GameObject.FindObjectOfType<InputField>()?.text = line.Substring(5); break;
             case "press": GameObject.Find(w[1])?.GetComponent<tk2dButton>()?.Press(); break;
             case "click": Engine.Call(Script, w[1], w.Skip(2).Select(a => (object)int.Parse(a)).ToArray()); break;
             case "drag":

@@ -13,7 +13,7 @@ namespace DG.Tweening
         float delay;
         Action done;
 
-        // Waits a pass of the clock so that the chained SetDelay and OnComplete are in before it counts.
+        // Counts from the next pass of the clock, once the chained SetDelay and OnComplete are in.
         public Tweener(float duration, Action end)
         {
             Engine.After(0, () => Engine.After(delay + duration, () => { end(); done?.Invoke(); }));

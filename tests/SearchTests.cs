@@ -93,8 +93,8 @@ public class SearchTests
         Scene.Play("type Cheese");
         Assert.Equal("", Search.ShopItemField.text);
         Search.ShoppedThings[0].transform.position.z = 2;
-        Scene.Play("drag Apple 460 360");
-        Assert.Equal(new Vector3(1, 1, 2), Search.ShoppedThings[0].transform.position);
+        Scene.Play("drag Apple 460 420");
+        Assert.Equal(new Vector3(1, 2, 2), Search.ShoppedThings[0].transform.position);
         Assert.True(Search.InputSearch.active);
         Assert.False(GameObject.Find("CashRegIndi").GetComponent<SpriteRenderer>().enabled);
     }

@@ -16,7 +16,7 @@ public class TillTests
     void RingUpTo(int total)
     {
         Scene.Play("wait 0");
-        while (Registry.A < Registry.ShopedIndexs.Count) Scene.Play("press " + Registry.Price);
+        foreach (int item in Registry.ShopedIndexs.Skip(1)) Scene.Play("press " + Registry.Price);
         Calculator.TotalSum = total - Registry.Price;
         Scene.Play("press " + Registry.Price);
     }
@@ -89,6 +89,7 @@ public class TillTests
         Scene.Play("press Total");
         Key(1).Press();
         Engine.Run(1.5f);
+        Assert.False(Key(1).enabled);
         Assert.NotNull(GameObject.Find("Receipt(Clone)"));
         Engine.Run(1);
         Transform customer = GameObject.Find("ChracObj").transform.GetChild(0);
