@@ -55,14 +55,16 @@ public static class Scene
     public static CashRegM Search(int[] carried)
     {
         Engine.Reset();
-        Obj("ShoppingManager").AddComponent<ShoppingManager>().ShopedIndexs.AddRange(carried);
+        ShoppingManager shop = Obj("ShoppingManager").AddComponent<ShoppingManager>();
+        shop.ShopedIndexs.AddRange(carried.Take(4));
+        shop.PrevSelectedChar = carried.ElementAtOrDefault(4);
         GameObject main = Obj("CashRegM");
         CashRegM search = main.AddComponent<CashRegM>();
         search.SearchItems = Names.ToList();
         search.prices = Prices.ToList();
         search.GotShoppedIndexes = new List<int> { 0, 0, 0, 0 };
         search.ShoppedThings = Names.Select(n => Art(n, null, false)).ToList();
-        search.Charcters = new List<GameObject> { Art("Character", null, false) };
+        search.Charcters = new[] { "Boy", "Girl", "Grandma" }.Select(n => Art(n, null, false)).ToList();
         search.InputSearch = Obj("InputSearch");
         search.ShopItemField = Obj("SearchField", search.InputSearch).AddComponent<InputField>();
         search.AfterShopText = Label("FoundName", "");

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 
 /// <summary>
-/// The keypad "cal", whose children 1 to 4 are keys 1 to 4: while CashRegistry rings up the items a
-/// key adds its price to the bill; after Total the keys count the change out of ReturnCash.
+/// The keypad "cal", children 1 to 4 its keys: while CashRegistry rings up, a key adds its price
+/// to the bill; after Total the keys count the change out of ReturnCash.
 /// </summary>
 public class Calculator : MonoBehaviour {
     public List<int> Valuesss = new List<int>();

@@ -88,7 +88,7 @@ public class CashRegM : MonoBehaviour {
     {
         
         PrevSelectedChar = ShoppingManager.instance.PrevSelectedChar;
-        Charcters[0].SetActive(true);
+        Charcters[PrevSelectedChar].SetActive(true);
 
         instance = this;
         // GotShoppedIndexes must already hold four slots, since this code assigns by index rather

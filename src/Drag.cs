@@ -1,9 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Added to an item once it is on the bill: the item follows the pointer while dragged, and letting
-/// it go opens the search for the next item.
-/// </summary>
+// On a billed item: it follows the pointer, and letting go opens the next search.
 public class Drag : MonoBehaviour {
     void OnMouseDrag()
     {

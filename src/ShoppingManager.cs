@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-/// <summary>
-/// Carries the shop scene's choices, the selected character and the shopped item indexes, to the
-/// scenes that follow.
-/// </summary>
+// Carries the character and items chosen in the shop to the scenes that follow.
 public class ShoppingManager : MonoBehaviour {
     public static ShoppingManager instance;
     public int PrevSelectedChar;

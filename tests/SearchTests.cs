@@ -6,8 +6,8 @@ using Xunit;
 
 public class SearchTests
 {
-    // Cheese, Apple, Potato and Milk, carried in that order: 5 + 2 + 2 + 2.
-    static int[] Carried = { 5, 0, 12, 3 };
+    // Cheese, Apple, Potato and Milk, carried in that order: 5 + 2 + 2 + 2; then the third character.
+    static int[] Carried = { 5, 0, 12, 3, 2 };
     CashRegM Search = Scene.Search(Carried);
     static string Label(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 
@@ -21,10 +21,10 @@ public class SearchTests
     public void CarriedItemsAreShownTaggedInCarryOrder()
     {
         Scene.Play("wait 0");
-        Assert.Equal(new[] { "Shop1", "Shop2", "Shop3", "Shop4" }, Carried.Select(i => Search.ShoppedThings[i].tag));
+        Assert.Equal(new[] { "Shop1", "Shop2", "Shop3", "Shop4" }, Carried.Take(4).Select(i => Search.ShoppedThings[i].tag));
         Assert.Equal(4, Search.ShoppedThings.Count(g => g.active));
         Assert.Equal(-3.36f, Search.ShoppedThings[5].transform.position.x);
-        Assert.True(Search.Charcters[0].active);
+        Assert.Equal(new[] { false, false, true }, Search.Charcters.Select(g => g.active));
     }
 
     [Fact]
