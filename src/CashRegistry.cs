@@ -84,7 +84,7 @@ public class CashRegistry : MonoBehaviour {
             object1.GetComponent<SpriteRenderer>().sprite =  ShopItems[ShopedIndexs[A]];
             yield return new WaitForSeconds(1f);
             GameObject.Find("Belt").GetComponent<Animator>().enabled = false;
-            TagText.GetComponent<Text>().enabled = true;
+            TagText.enabled = true;
             // Price runs from 1 to 4 and also picks the matching child of "cal", so that keypad
             // needs buttons at child indices 1 to 4.
             Price = Random.Range(1, 5);
@@ -92,7 +92,7 @@ public class CashRegistry : MonoBehaviour {
             HandIndi.GetComponent<SpriteRenderer>().enabled = true;
             FindObjectOfType<CashRegistry>().HandIndi.GetComponent<SpriteRenderer>().enabled = true;
             FindObjectOfType<CashRegistry>().HandIndi.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().enabled = true;
-            HandIndi.transform.position = new Vector2 (GameObject.Find("cal").transform.GetChild(Price).gameObject.transform.position.x, GameObject.Find("cal").transform.GetChild(Price).gameObject.transform.position.y);
+            HandIndi.transform.position = new Vector2 (GameObject.Find("cal").transform.GetChild(Price).position.x, GameObject.Find("cal").transform.GetChild(Price).position.y);
             GameObject.Find("cal").transform.GetChild(Price).gameObject.GetComponent<tk2dButton>().enabled = true;
            
             HandIndi.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().enabled = true;
@@ -131,9 +131,9 @@ public class CashRegistry : MonoBehaviour {
         Wallet.SetActive(false);
         GameObject beg = Instantiate(Beg);
         beg.transform.DOJump(new Vector2(1.89f, -0.44f), 1, 1, 0.5f).SetEase(Ease.Linear);
-        beg.transform.parent = GameObject.Find("ChracObj").transform.GetChild(0).gameObject.transform;
+        beg.transform.parent = GameObject.Find("ChracObj").transform.GetChild(0);
         GameObject.Find("Sounds").transform.GetChild(Random.Range(0, 6)).gameObject.GetComponent<AudioSource>().Play();
-        GameObject.Find("ChracObj").transform.GetChild(0).gameObject.transform.DOMoveX(8, 1).SetDelay(1);
+        GameObject.Find("ChracObj").transform.GetChild(0).DOMoveX(8, 1).SetDelay(1);
         // The two second delay lets the one second move that starts after one second finish before
         // the character is destroyed.
         Destroy(GameObject.Find("ChracObj").transform.GetChild(0).gameObject, 2);
