@@ -20,7 +20,7 @@ public class CashRegistry : MonoBehaviour {
     public int Price;
     public GameObject HandIndi;
     public GameObject Wallet;
-    int T;
+    int ItemCount;
     public float WalletIntegar;
     public bool FinishOneCustomer;
     public GameObject Reciept;
@@ -45,8 +45,8 @@ public class CashRegistry : MonoBehaviour {
     public void RandomItems()
     {
         // Random.Range with ints excludes the upper bound, so a customer buys 3 to 5 items.
-        T = Random.Range(3, 6);
-        for (int i = 0; i < T; i++)
+        ItemCount = Random.Range(3, 6);
+        for (int i = 0; i < ItemCount; i++)
         {
             // Draws from 0 to 19 until unused, so each customer gets distinct items; ShopItems
             // needs at least 20 sprites.
@@ -77,7 +77,7 @@ public class CashRegistry : MonoBehaviour {
         }
        // B is the pause before each belt step, reset to 2 for every customer.
        yield return new WaitForSeconds(B);
-        if (A < T)
+        if (A < ItemCount)
         {
             GameObject.Find("Belt").GetComponent<Animator>().enabled = true;
             GameObject object1 = Instantiate(Item);
@@ -96,8 +96,8 @@ public class CashRegistry : MonoBehaviour {
             GameObject.Find("cal").transform.GetChild(Price).gameObject.GetComponent<tk2dButton>().enabled = true;
            
             HandIndi.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().enabled = true;
-            // A counts items already put on the belt; once it reaches T the next pass opens the
-            // wallet.
+            // A counts items already put on the belt; once it reaches ItemCount the next pass opens
+            // the wallet.
             A++;
         }
         else
