@@ -70,9 +70,9 @@ public class CashRegistry : MonoBehaviour {
         // to the belt.
         if(GameManager.Instance.CharCash == true)
         {
-            GameObject object1 = Instantiate(Chrac);
-            object1.transform.parent = GameObject.Find("ChracObj").transform;
-            object1.GetComponent<SpriteRenderer>().sprite = Charactersss[Random.Range(0, 3)];
+            GameObject character = Instantiate(Chrac);
+            character.transform.parent = GameObject.Find("ChracObj").transform;
+            character.GetComponent<SpriteRenderer>().sprite = Charactersss[Random.Range(0, 3)];
             GameManager.Instance.CharCash = false;
         }
        // B is the pause before each belt step, reset to 2 for every customer.
@@ -80,8 +80,8 @@ public class CashRegistry : MonoBehaviour {
         if (A < ItemCount)
         {
             GameObject.Find("Belt").GetComponent<Animator>().enabled = true;
-            GameObject object1 = Instantiate(Item);
-            object1.GetComponent<SpriteRenderer>().sprite =  ShopItems[ShopedIndexs[A]];
+            GameObject item = Instantiate(Item);
+            item.GetComponent<SpriteRenderer>().sprite =  ShopItems[ShopedIndexs[A]];
             yield return new WaitForSeconds(1f);
             GameObject.Find("Belt").GetComponent<Animator>().enabled = false;
             TagText.enabled = true;
@@ -179,13 +179,13 @@ public class CashRegistry : MonoBehaviour {
             FinishOneCustomer = true;
             GameObject.Find("HandNew1").GetComponent<SpriteRenderer>().enabled = false;
             GameObject.Find("HandNew1").GetComponent<Animator>().enabled = false;
-            GameObject ReciepO =  Instantiate(Reciept);
-            ReciepO.transform.DOScaleY(1, 2).SetEase(Ease.Linear);
+            GameObject receipt =  Instantiate(Reciept);
+            receipt.transform.DOScaleY(1, 2).SetEase(Ease.Linear);
             // completeScene runs when the jump ends, which is after the one second delay plus the
             // one second jump.
-            ReciepO.transform.DOJump(new Vector2(0.6f, 1.03f), 1, 1, 1, false).SetDelay(1).OnComplete(completeScene);
-            ReciepO.transform.parent = Wallet.transform;
-            Destroy(ReciepO, 3);
+            receipt.transform.DOJump(new Vector2(0.6f, 1.03f), 1, 1, 1, false).SetDelay(1).OnComplete(completeScene);
+            receipt.transform.parent = Wallet.transform;
+            Destroy(receipt, 3);
             GameObject.Find("Tray").transform.DOMoveY(-6, 1).SetEase(Ease.Linear);
         }
 	}
