@@ -17,6 +17,7 @@ public static class Scene
     public static MonoBehaviour Script;
     static string[] Names = "Apple Banana Bread Milk Eggs Cheese Rice Juice Cake Candy Tomato Carrot Potato Onion Fish Chicken Cookies Soap Tea Honey".Split(' ');
     static int[] Prices = { 2, 1, 3, 2, 4, 5, 6, 3, 8, 1, 2, 1, 2, 1, 7, 9, 4, 3, 5, 6 };
+    static string[] Characters = { "Boy", "Girl", "Grandma" };
 
     public static CashRegistry Till()
     {
@@ -37,7 +38,7 @@ public static class Scene
         Art("HandNew1", null, true, false).AddComponent<Animator>().enabled = false;
         Art("Tray");
         CashRegistry registry = Obj("CashRegistry").AddComponent<CashRegistry>();
-        registry.Charactersss = new[] { "Boy", "Girl", "Grandma" }.Select(n => new Sprite { name = n }).ToArray();
+        registry.Charactersss = Characters.Select(n => new Sprite { name = n }).ToArray();
         registry.ShopItems = Names.Select(n => new Sprite { name = n }).ToArray();
         registry.Item = Prefab("Item");
         registry.Chrac = Prefab("Customer");
@@ -64,7 +65,7 @@ public static class Scene
         search.prices = Prices.ToList();
         search.GotShoppedIndexes = new List<int> { 0, 0, 0, 0 };
         search.ShoppedThings = Names.Select(n => Art(n, null, false)).ToList();
-        search.Charcters = new[] { "Boy", "Girl", "Grandma" }.Select(n => Art(n, null, false)).ToList();
+        search.Charcters = Characters.Select(n => Art(n, null, false)).ToList();
         search.InputSearch = Obj("InputSearch");
         search.ShopItemField = Obj("SearchField", search.InputSearch).AddComponent<InputField>();
         search.AfterShopText = Label("FoundName", "");
